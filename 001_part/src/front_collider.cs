@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class front_collider : MonoBehaviour
+{
+    public GameObject parent;
+    private busstop_controller contrl;
+    private CarControl car;
+
+    private CarMain obj_script;
+
+    public virtual void Start()
+    {
+        var go = GameObject.FindGameObjectWithTag("Player");
+        car = (CarControl)go.GetComponent("CarControl");
+        contrl = (busstop_controller)parent.GetComponent("busstop_controller");
+        var go1 = GameObject.FindGameObjectWithTag("main");
+        obj_script = (CarMain)go1.GetComponent("CarMain");
+    }
+
+    public virtual void Update() {}
+
+    /// <summary>
+    /// Sets front only while the front tag is inside and speed_main is 1 or less; back_collider
+    /// needs front before it sets back.
+    /// </summary>
+    public virtual void OnTriggerStay(Collider colinfo)
+    {
+        if (colinfo.gameObject.CompareTag("playerfront") && obj_script.speed_main <= 1)
+        {
+            contrl.front = true;
+        }
+    }
+
+    /// <summary>
+    /// Leaving clears front at any speed, which also stops back from being set.
+    /// </summary>
+    public virtual void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.CompareTag("playerfront"))
+        {
+            contrl.front = false;
+        }
+    }
+
+    public virtual void Main() {}
+}

@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[Serializable]
+public class game_controller : MonoBehaviour
+{
+    public AudioClip crash_sound;
+    public GameObject xp_crash_obj;
+    public Transform crash_pos;
+    public int level_xp;
+    private bool i = false;
+
+    public virtual void Start()
+    {
+        var go = GameObject.FindGameObjectWithTag("main");
+        var obj_script = (CarMain)go.GetComponent("CarMain");
+        level_xp = obj_script.this_level_xp;
+    }
+
+    public virtual void Update() {}
+
+    /// <summary>
+    /// A building costs 20 and traffic 50, and i blocks these for 1.5 s. Any other non-Player
+    /// trigger costs 1 each time, even while blocked.
+    /// </summary>
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        if (i == false && other.gameObject.CompareTag("building"))
+        {
+            level_xp = level_xp - 20;
+            var xp = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
+            xp.SendMessage("msg", 20);
+            // Parented to the bus so the popup moves with it.
+            xp.transform.parent = transform;
+            audio.PlayOneShot(crash_sound, 1);
+            i = true;
+        }
+        else if (i == false && other.gameObject.CompareTag("traffic"))
+        {
+            level_xp = level_xp - 50;
+            var xp1 = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
+            xp1.SendMessage("msg", 50);
+            xp1.transform.parent = transform;
+            audio.PlayOneShot(crash_sound, 1);
+            i = true;
+        }
+        else if (!other.gameObject.CompareTag("Player"))
+        {
+            level_xp = level_xp - 1;
+        }
+        else if (other.gameObject.CompareTag("traffic") || other.gameObject.CompareTag("building"))
+        {
+            if (!audio.isPlaying)
+            {
+                audio.PlayOneShot(crash_sound, 1);
+            }
+        }
+        // Each trigger entered while blocked starts another make_false, and the first to finish
+        // lifts the block.
+        if (i == true)
+        {
+            StartCoroutine(make_false());
+        }
+    }
+
+    public virtual IEnumerator make_false()
+    {
+        yield return new WaitForSeconds(1.5f);
+        i = false;
+    }
+
+    public virtual void Main() {}
+}

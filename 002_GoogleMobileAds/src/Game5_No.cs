@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Rises at speed units per second and destroys itself destroyTime seconds after Start.
+/// </summary>
+public class Game5_No : MonoBehaviour {
+
+    public float speed,destroyTime;
+    public TextMesh mesh;
+    float x;
+    float i = 10f;
+	// Use this for initialization
+	void Start () {
+        StartCoroutine("DestroyGO");
+        x = transform.position.x;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        transform.Translate(Vector3.up * speed * Time.smoothDeltaTime);
+        // Closes 2% of the gap to 40 per frame, so the first frame gives 10.6 and higher frame
+        // rates grow the font faster.
+        i = Mathf.Lerp(i, 40, 0.02f);
+        mesh.fontSize = (int)i;
+	
+	}
+    IEnumerator DestroyGO()
+    {
+        yield return new WaitForSeconds(destroyTime);
+        Destroy(gameObject);
+    }
+
+    void msg(int no)
+    {
+        // The sign is flipped, so msg(-5) shows "5 xp".
+        no = no * -1;
+        mesh.text = no + (" xp");
+    }
+}
