@@ -227,6 +227,7 @@ public class main_menu : MonoBehaviour
 			isMusicMute=false;
 			music.normal=music.focused;
 		}
+		GameManager.isMusicMute=isMusicMute;
 		
 		xp_label=PlayerPrefs.GetInt("total_xp");
 		

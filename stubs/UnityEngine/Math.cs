@@ -276,6 +276,6 @@ namespace UnityEngine
 
     static class Fmt
     {
-        internal static string N(float f) => Math.Round(f, 2).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+        internal static string N(float f) => (Math.Round(f, 2) + 0.0).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
     }
 }
