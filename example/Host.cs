@@ -81,6 +81,11 @@ public class Host
             case "exit":
                 var other = Find(w[2]);
                 if (other == null) break;
+                if (other.GetComponent<Collider>() == null)
+                {
+                    Engine.Out.WriteLine($"{w[2]} has no collider");
+                    break;
+                }
                 Engine.Message(target, "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), other.GetComponent<Collider>());
                 Frames(1);
                 break;

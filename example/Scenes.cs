@@ -45,7 +45,7 @@ public static class Scenes
 
     static void MainMenu()
     {
-        var camera = Obj("Main Camera", tag: "MainCamera");
+        var camera = Obj("camera", tag: "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
         PlayFX(camera);
@@ -121,7 +121,7 @@ public static class Scenes
         Obj("main", tag: "main").AddComponent<CarMain>().this_level_xp = 1000;
 
         // The cameras.
-        var camera = Obj("Main Camera", null, 0, 3.5f, -16.86f, "MainCamera");
+        var camera = Obj("camera", null, 0, 3.5f, -16.86f, "MainCamera");
         camera.AddComponent<Camera>();
         var follow = camera.AddComponent<CamSmoothFollow>();
         follow.target = bus.transform;

@@ -20,10 +20,10 @@ public class Game
     readonly StringWriter output = new StringWriter();
     readonly Host host;
 
-    public Game(string[] commands, string prefsFile)
+    public Game(string[] commands, string prefsFile, int height = 800)
     {
         foreach (var (field, value) in statics) field.SetValue(null, value);
-        host = new Host(output, prefsFile);
+        host = new Host(output, prefsFile, 1280, height);
         host.Start();
         Run(commands);
     }

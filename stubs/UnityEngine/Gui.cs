@@ -30,9 +30,9 @@ namespace UnityEngine
             foreach (var v in views) offset += new Vector2(v.position.x, v.position.y) - v.scroll;
             Vector3 corner = matrix.MultiplyPoint(new Vector3(r.x + offset.x, r.y + offset.y, 0));
             float sx = new Vector2(matrix[0, 0], matrix[1, 0]).magnitude, sy = new Vector2(matrix[0, 1], matrix[1, 1]).magnitude;
-            float angle = (float)(Math.Atan2(matrix[1, 0], matrix[0, 0]) * 180 / Math.PI);
+            float angle = (float)((Math.Atan2(matrix[1, 0], matrix[0, 0]) * 180 / Math.PI + 360) % 360);
             return $"at {Fmt.N(corner.x)},{Fmt.N(corner.y)} size {Fmt.N(r.width * sx)}x{Fmt.N(r.height * sy)}" +
-                (Math.Abs(angle) > 0.005f ? $" turned {Fmt.N(angle)}" : "");
+                (Fmt.N(angle) is var a && a != "0" && a != "360" ? $" turned {a}" : "");
         }
 
         static bool Inside(Rect r, Vector2 screen)

@@ -42,6 +42,7 @@ namespace UnityEngine
             pendingScene = null; pendingAsync = null; QuitRequested = false; FrameCount = 0; Time.time_ = 0;
             Draws = new List<string>();
             Screen.width = width; Screen.height = height;
+            Screen.orientation = ScreenOrientation.Unknown; Screen.sleepTimeout = SleepTimeout.SystemSetting;
             PlayerPrefs.Open(prefsFile);
         }
 
