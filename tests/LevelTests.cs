@@ -74,7 +74,7 @@ public class LevelTests
         Assert.Null(Game.Obj("passenger2"));
         Assert.True(Active("seated_passengers"));
         Assert.True(busstop_controller.horn);
-        game.Run("wait 2.5");
+        game.Run("wait 1.95");
         Assert.False(busstop_controller.horn);
         Assert.False(Get<CarControl>("bus").enabled);
         game.Run("wait 1");
