@@ -176,6 +176,7 @@ namespace UnityEngine
             }
             if (!more) { coroutines.Remove(c); return; }
             c.wait = c.routine.Current;
+            c.frame = FrameCount;
             c.resumeAt = Time.time_ + (c.wait is WaitForSeconds w ? w.seconds : 0);
         }
 
@@ -258,8 +259,10 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal object wait;
         internal double resumeAt;
+        internal long frame;
 
-        internal bool Ready() => wait is AsyncOperation op ? op.isDone : Time.time_ + 1e-6 >= resumeAt;
+        /// <summary>Not before the next frame.</summary>
+        internal bool Ready() => Engine.FrameCount > frame && (wait is AsyncOperation op ? op.isDone : Time.time_ + 1e-6 >= resumeAt);
     }
 
     public class YieldInstruction
