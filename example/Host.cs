@@ -131,10 +131,13 @@ public class Host
         Engine.Touches = new Touch[0];
     }
 
-    /// <summary>An object of the scene by name, active ones first.</summary>
+    /// <summary>An object of the scene by name, active ones first; null when there is none.</summary>
+    public static GameObject Named(string name) =>
+        Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
+
     static GameObject Find(string name)
     {
-        var go = Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
+        var go = Named(name);
         if (go == null) Engine.Out.WriteLine($"unknown object: {name}");
         return go;
     }

@@ -54,8 +54,7 @@ public class Game
 
     public static List<string> Draws => Engine.Draws;
 
-    public static T Get<T>(string name) where T : Component =>
-        Engine.Objects.OrderBy(o => !o.activeInHierarchy).First(o => o.name == name).GetComponent<T>();
+    public static T Get<T>(string name) where T : Component => Host.Named(name).GetComponent<T>();
 
-    public static GameObject Obj(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
+    public static GameObject Obj(string name) => Host.Named(name);
 }

@@ -2,12 +2,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class LevelTests
 {
     static readonly string[] ArriveAtStop1 = { "stay stop1_front bus_front", "stay stop1_back bus_back" };
 
-    static T Get<T>(string name) where T : Component => Game.Get<T>(name);
     static bool Active(string name) => Game.Obj(name).activeSelf;
     static int Count(string text, string what) => Regex.Matches(text, Regex.Escape(what)).Count;
 

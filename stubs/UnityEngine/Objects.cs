@@ -63,7 +63,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (value) Activate();
-            else Engine.Deactivated(this);
+            else Engine.Deactivated();
         }
 
         /// <summary>Awake on first activation, then OnEnable, for the hierarchy; deferred while a scene is built.</summary>

@@ -108,8 +108,8 @@ namespace UnityEngine
         }
 
         /// <summary>Enabled behaviours of active objects, started or not yet started.</summary>
-        static List<Behaviour> Live(bool started) => objects.Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.enabled && b.started == started).ToList();
+        static List<Behaviour> Live(bool started) =>
+            objects.SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.started == started && Alive(b)).ToList();
 
         static bool Alive(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
@@ -198,7 +198,7 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        internal static void Deactivated(GameObject go) =>
+        internal static void Deactivated() =>
             coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);
 
         /// <summary>Copies a game object with its children and components; fields that point into the copied hierarchy point at the copies.</summary>
