@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -35,7 +36,7 @@ public class Host
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return !Engine.QuitRequested;
         GameObject target = null;
-        if (w.Length > 1 && "enter stay exit place velocity wheels visible where".Split(' ').Contains(w[0]) && (target = Find(w[1])) == null)
+        if (w.Length > 1 && "enter stay exit place velocity wheels visible where get".Split(' ').Contains(w[0]) && (target = Find(w[1])) == null)
             return !Engine.QuitRequested;
         try
         {
@@ -79,6 +80,11 @@ public class Host
             case "enter":
             case "stay":
             case "exit":
+                if (!target.activeInHierarchy)
+                {
+                    Engine.Out.WriteLine($"{w[1]} is inactive");
+                    break;
+                }
                 var other = Find(w[2]);
                 if (other == null) break;
                 if (other.GetComponent<Collider>() == null)
@@ -114,6 +120,14 @@ public class Host
                 break;
             case "where":
                 Engine.Out.WriteLine($"{w[1]} at {target.transform.position} turned {target.transform.eulerAngles}");
+                break;
+            case "get":
+                object of = w[2] == "GameObject" ? target : target.GetComponent(w[2]);
+                var member = of?.GetType().GetMember(w[3], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
+                    .FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
+                if (of == null) Engine.Out.WriteLine($"{w[1]} has no {w[2]}");
+                else if (member == null) Engine.Out.WriteLine($"{w[2]} has no {w[3]}");
+                else Engine.Out.WriteLine($"{w[1]} {w[2]}.{w[3]} = {(member as FieldInfo)?.GetValue(of) ?? (member as PropertyInfo)?.GetValue(of) ?? "null"}");
                 break;
             default:
                 Engine.Out.WriteLine($"unknown command: {w[0]}");

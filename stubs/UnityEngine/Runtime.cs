@@ -42,7 +42,7 @@ namespace UnityEngine
             pendingScene = null; pendingAsync = null; QuitRequested = false; FrameCount = 0; Time.time_ = 0;
             Draws = new List<string>();
             Screen.width = width; Screen.height = height;
-            Screen.orientation = ScreenOrientation.Unknown; Screen.sleepTimeout = SleepTimeout.SystemSetting;
+            Screen.orientation_ = ScreenOrientation.Unknown; Screen.sleepTimeout_ = SleepTimeout.SystemSetting;
             PlayerPrefs.Open(prefsFile);
         }
 
@@ -354,8 +354,22 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1280;
         public static int height { get; internal set; } = 800;
-        public static ScreenOrientation orientation { get; set; }
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        internal static ScreenOrientation orientation_;
+        internal static int sleepTimeout_ = SleepTimeout.SystemSetting;
+
+        /// <summary>Setting it turns the device's screen, and prints so.</summary>
+        public static ScreenOrientation orientation
+        {
+            get => orientation_;
+            set { orientation_ = value; Engine.Print($"screen orientation {value}"); }
+        }
+
+        /// <summary>Setting it keeps the screen on (or not), and prints so.</summary>
+        public static int sleepTimeout
+        {
+            get => sleepTimeout_;
+            set { sleepTimeout_ = value; Engine.Print($"screen sleep timeout {value}"); }
+        }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
