@@ -80,11 +80,6 @@ public class Host
             case "enter":
             case "stay":
             case "exit":
-                if (!target.activeInHierarchy)
-                {
-                    Engine.Out.WriteLine($"{w[1]} is inactive");
-                    break;
-                }
                 var other = Find(w[2]);
                 if (other == null) break;
                 if (other.GetComponent<Collider>() == null)
@@ -92,7 +87,11 @@ public class Host
                     Engine.Out.WriteLine($"{w[2]} has no collider");
                     break;
                 }
-                Engine.Message(target, "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), other.GetComponent<Collider>());
+                if (!Engine.Message(target, "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), other.GetComponent<Collider>()))
+                {
+                    Engine.Out.WriteLine($"{w[1]} is inactive");
+                    break;
+                }
                 Frames(1);
                 break;
             case "place":

@@ -125,10 +125,15 @@ namespace UnityEngine
 
         public static bool HasScene(string name) => scenes.ContainsKey(name);
 
-        /// <summary>A physics message to the object's scripts; no log when none has it.</summary>
-        public static void Message(GameObject go, string name, object arg)
+        /// <summary>
+        /// A physics message to the object's scripts; no log when none has it. An inactive object
+        /// gets none: false.
+        /// </summary>
+        public static bool Message(GameObject go, string name, object arg)
         {
+            if (!go.activeInHierarchy) return false;
             foreach (var c in go.components.ToArray()) Call(c, name, arg);
+            return true;
         }
 
         internal static void Wake(Component c)
