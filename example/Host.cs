@@ -82,12 +82,13 @@ public class Host
             case "exit":
                 var other = Find(w[2]);
                 if (other == null) break;
-                if (other.GetComponent<Collider>() == null)
+                var collider = other.GetComponent<Collider>();
+                if (collider == null)
                 {
                     Engine.Out.WriteLine($"{w[2]} has no collider");
                     break;
                 }
-                if (!Engine.Message(target, "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), other.GetComponent<Collider>()))
+                if (!Engine.Message(target, "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), collider))
                 {
                     Engine.Out.WriteLine($"{w[1]} is inactive");
                     break;
