@@ -144,16 +144,16 @@ public class LevelTests
         Assert.Same(Game.Obj("bus").transform, popup.transform.parent);
         float y = popup.transform.position.y;
         game.Run("enter bus traffic_car");
-        Assert.Equal(979, bus.level_xp);
+        Assert.Equal(980, bus.level_xp);
         game.Run("wait 1.5");
         Assert.True(popup.transform.position.y > y);
         Assert.True(popup.GetComponent<TextMesh>().fontSize > 10);
         Assert.False(popup);
         game.Run("enter bus traffic_car");
-        Assert.Equal(929, bus.level_xp);
+        Assert.Equal(930, bus.level_xp);
         Assert.Equal("-50 xp", Game.Obj("xp_popup(Clone)").GetComponent<TextMesh>().text);
         game.Run("enter bus Waypoint3");
-        Assert.Equal(928, bus.level_xp);
+        Assert.Equal(929, bus.level_xp);
     }
 
     [Fact]
@@ -233,8 +233,10 @@ public class LevelTests
 
     [Theory]
     [InlineData(0, "Waypoint5", 1)]
-    [InlineData(14, "Waypoint5", 16)]
-    [InlineData(29, "Waypoint5", 31)]
+    [InlineData(14, "Waypoint5", 15)]
+    [InlineData(29, "Waypoint5", 30)]
+    [InlineData(44, "Waypoint5", 45)]
+    [InlineData(59, "Waypoint5", 60)]
     [InlineData(82, "Waypoint5", 0)]
     [InlineData(50, "Setwaypoint1", 9)]
     [InlineData(50, "Setwaypoint2", 15)]

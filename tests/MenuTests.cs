@@ -68,7 +68,7 @@ public class MenuTests
     [InlineData(9, "Mature", false, false)]
     [InlineData(10, "Expert", true, false)]
     [InlineData(20, "Master", true, false)]
-    [InlineData(21, "E lite", true, true)]
+    [InlineData(21, "Elite", true, true)]
     public void BusSelectionShowsTheRankAndLocksBuses(int missions, string rank, bool bus1Open, bool bus2Open)
     {
         var game = Game.Menu($"pref mission_locker {missions}", "pref total_xp 345", "load main_menu", "wait 0.02", "tap 1055 305");

@@ -21,11 +21,12 @@ public class game_controller : MonoBehaviour
     public virtual void Update() {}
 
     /// <summary>
-    /// A building costs 20 and traffic 50, and i blocks these for 1.5 s. Any other non-Player
-    /// trigger costs 1 each time, even while blocked.
+    /// A building costs 20 and traffic 50, and i blocks these for 1.5 s; a blocked one only plays
+    /// the crash sound. Any other non-Player trigger costs 1 each time, even while blocked.
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
+        var blocked = i;
         if (i == false && other.gameObject.CompareTag("building"))
         {
             level_xp = level_xp - 20;
@@ -45,10 +46,6 @@ public class game_controller : MonoBehaviour
             audio.PlayOneShot(crash_sound, 1);
             i = true;
         }
-        else if (!other.gameObject.CompareTag("Player"))
-        {
-            level_xp = level_xp - 1;
-        }
         else if (other.gameObject.CompareTag("traffic") || other.gameObject.CompareTag("building"))
         {
             if (!audio.isPlaying)
@@ -56,9 +53,12 @@ public class game_controller : MonoBehaviour
                 audio.PlayOneShot(crash_sound, 1);
             }
         }
-        // Each trigger entered while blocked starts another make_false, and the first to finish
-        // lifts the block.
-        if (i == true)
+        else if (!other.gameObject.CompareTag("Player"))
+        {
+            level_xp = level_xp - 1;
+        }
+        // Only the crash that sets the block starts make_false, so no older timer lifts a newer block.
+        if (i == true && !blocked)
         {
             StartCoroutine(make_false());
         }

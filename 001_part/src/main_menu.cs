@@ -261,7 +261,7 @@ public class main_menu : MonoBehaviour
 		{
 				bus2_allow=true;
 				bus3_allow=true;
-				rank_label="E lite";
+				rank_label="Elite";
 		}
 		// The interstitial component is attached by name to a new empty object.
 		GameObject adMobObject = new GameObject();

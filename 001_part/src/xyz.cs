@@ -67,9 +67,6 @@ public class xyz : MonoBehaviour
         {
             audio.pitch = 1.5f;
         }
-        // inputTorque can be negative when the waypoint lies behind the car.
-        BackLeftWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * inputTorque * 100;
-        BackRightWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * inputTorque * 100;
         FrontLeftWheel.steerAngle = 35 * inputSteer;
         FrontRightWheel.steerAngle = 35 * inputSteer;
         // Steering beyond dist degrees, 15 by default, cuts torque; dist is also the waypoint
@@ -78,6 +75,9 @@ public class xyz : MonoBehaviour
         {
             inputTorque = 0;
         }
+        // inputTorque can be negative when the waypoint lies behind the car.
+        BackLeftWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * inputTorque * 100;
+        BackRightWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * inputTorque * 100;
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public class xyz : MonoBehaviour
     {
         Transform[] allWaypointTransforms = waypointContainer.GetComponentsInChildren<Transform>();
         var i = 0;
-        waypoints = waypointContainer.GetComponentsInChildren<Transform>();
+        waypoints = new Transform[allWaypointTransforms.Length - 1];
         Transform[] tempArray = allWaypointTransforms;
         for (var j = 0; j < tempArray.Length; j++)
         {

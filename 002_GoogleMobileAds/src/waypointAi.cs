@@ -14,7 +14,8 @@ public class waypointAi : MonoBehaviour
     /// </summary>
     public Transform[] waypoint = new Transform[10];// waypoint[0] = change name with name of gameObject waypoint (folder)
     //in the folder you must have the name of waypoints like (waypoint[0] = Waypoint1, waypoint[1] = Waypoint2] ,,,etc.
-    public float acceleration;
+    // Lerp(10, 30, 0.3) is 10 + 20 × 0.3 = 16, the default that an inspector value replaces.
+    public float acceleration = Mathf.Lerp(10, 30, 0.3f);
     public float rotationSpeed = 3.0f;
     
 
@@ -130,9 +131,6 @@ public class waypointAi : MonoBehaviour
         else
         {
 
-            // Lerp(10, 30, 0.3) is 10 + 20 × 0.3 = 16 on every frame, so any inspector value of
-            // acceleration is overwritten with 16.
-            acceleration = Mathf.Lerp(10, 30, 0.3f);
             nextWaypoint();
         }
     }
@@ -176,9 +174,7 @@ public class waypointAi : MonoBehaviour
         {
 
 
-            // The chain is split into separate if blocks that start at 15, 30, 45 and 60, and each
-            // block tests the value the one before it set. A contact at 14 ends at 16, at 29 at
-            // 31, at 44 at 46 and at 59 at 61.
+            // One else-if chain: each contact moves the index on by one.
             if (currentWaypoint == 0)
             {
 
@@ -241,7 +237,7 @@ public class waypointAi : MonoBehaviour
             {
                 currentWaypoint = 15;
             }
-            if (currentWaypoint == 15)
+            else if (currentWaypoint == 15)
             {
                 currentWaypoint = 16;
             }
@@ -302,7 +298,7 @@ public class waypointAi : MonoBehaviour
                 currentWaypoint = 30;
             }
 
-            if (currentWaypoint == 30)
+            else if (currentWaypoint == 30)
             {
                 currentWaypoint = 31;
             }
@@ -363,7 +359,7 @@ public class waypointAi : MonoBehaviour
                 currentWaypoint = 45;
             }
 
-            if (currentWaypoint == 45)
+            else if (currentWaypoint == 45)
             {
                 currentWaypoint = 46;
             }
@@ -424,7 +420,7 @@ public class waypointAi : MonoBehaviour
                 currentWaypoint = 60;
             }
 
-            if (currentWaypoint == 60)
+            else if (currentWaypoint == 60)
             {
                 currentWaypoint = 61;
             }
