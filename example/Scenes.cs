@@ -53,7 +53,7 @@ public static class Scenes
         music.AddComponent<AudioSource>();
         music.AddComponent<AudioPause>().isMusic = true;
         var cars = Enumerable.Range(0, 3).Select(i => Obj("car" + (i + 1), null, 0.6f + 29 * i, 0, 10)).ToArray();
-        foreach (var car in cars) car.AddComponent<roataing_models>();
+        foreach (var car in cars) car.AddComponent<rotating_models>();
 
         var m = Obj("menu").AddComponent<main_menu>();
         m.car1 = cars[0]; m.car2 = cars[1]; m.car3 = cars[2];
@@ -106,7 +106,7 @@ public static class Scenes
         bus.AddComponent<AudioSource>();
         var popup = Obj("xp_popup");
         popup.SetActive(false);
-        var no = popup.AddComponent<Game5_No>();
+        var no = popup.AddComponent<XpPopup>();
         no.speed = 2; no.destroyTime = 1.5f; no.mesh = popup.AddComponent<TextMesh>();
         var game = bus.AddComponent<game_controller>();
         game.crash_sound = Clip("crash_sound");
@@ -164,7 +164,7 @@ public static class Scenes
         car.AddComponent<Rigidbody>();
         car.AddComponent<AudioSource>();
         car.AddComponent<Collider>();
-        var ai = car.AddComponent<xyz>();
+        var ai = car.AddComponent<TrafficCarAi>();
         ai.FrontLeftWheel = Wheel(car, "wheel_fl", -1, 1.5f);
         ai.FrontRightWheel = Wheel(car, "wheel_fr", 1, 1.5f);
         ai.BackLeftWheel = Wheel(car, "wheel_bl", -1, -1.5f);

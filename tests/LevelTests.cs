@@ -201,7 +201,7 @@ public class LevelTests
     public void TrafficCarSteersShiftsAndCutsTorque()
     {
         var game = Game.Level("velocity traffic_car 0 0 25", "wheels traffic_car 500", "wait 0.02");
-        var car = Get<xyz>("traffic_car");
+        var car = Get<TrafficCarAi>("traffic_car");
         Assert.Equal(0.1f, car.rigidbody.drag, 4);
         Assert.Equal(2, car.CurrentGear);
         Assert.Equal(1.5f, car.audio.pitch);

@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Rises at speed units per second and destroys itself destroyTime seconds after Start.
 /// </summary>
-public class Game5_No : MonoBehaviour {
+public class XpPopup : MonoBehaviour {
 
     public float speed,destroyTime;
     public TextMesh mesh;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class roataing_models : MonoBehaviour
+public class rotating_models : MonoBehaviour
 {
     /// <summary>
     /// Turns 27 degrees per second about y: 90 times 0.3.

@@ -6,7 +6,7 @@ using UnityScript.Lang;
 /// Computer-driven car that loops through waypoints with a simple automatic gearbox.
 /// </summary>
 [Serializable]
-public class xyz : MonoBehaviour
+public class TrafficCarAi : MonoBehaviour
 {
     public WheelCollider FrontLeftWheel;
     public WheelCollider FrontRightWheel;
