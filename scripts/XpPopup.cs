@@ -9,7 +9,7 @@ public class XpPopup : MonoBehaviour {
     public float speed,destroyTime;
     public TextMesh mesh;
     float x;
-    float i = 10f;
+    float fontSize = 10f;
 	// Use this for initialization
 	void Start () {
         StartCoroutine("DestroyGO");
@@ -21,8 +21,8 @@ public class XpPopup : MonoBehaviour {
         transform.Translate(Vector3.up * speed * Time.smoothDeltaTime);
         // Closes 2% of the gap to 40 per frame, so the first frame gives 10.6 and higher frame
         // rates grow the font faster.
-        i = Mathf.Lerp(i, 40, 0.02f);
-        mesh.fontSize = (int)i;
+        fontSize = Mathf.Lerp(fontSize, 40, 0.02f);
+        mesh.fontSize = (int)fontSize;
 	
 	}
     IEnumerator DestroyGO()

@@ -9,7 +9,7 @@ public class game_controller : MonoBehaviour
     public GameObject xp_crash_obj;
     public Transform crash_pos;
     public int level_xp;
-    private bool i = false;
+    private bool crash_blocked = false;
 
     public virtual void Start()
     {
@@ -21,13 +21,13 @@ public class game_controller : MonoBehaviour
     public virtual void Update() {}
 
     /// <summary>
-    /// A building costs 20 and traffic 50, and i blocks these for 1.5 s; a blocked one only plays
-    /// the crash sound. Any other non-Player trigger costs 1 each time, even while blocked.
+    /// A building costs 20 and traffic 50, and crash_blocked blocks these for 1.5 s; a blocked one
+    /// only plays the crash sound. Any other non-Player trigger costs 1 each time, even while blocked.
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        var blocked = i;
-        if (i == false && other.gameObject.CompareTag("building"))
+        var was_blocked = crash_blocked;
+        if (crash_blocked == false && other.gameObject.CompareTag("building"))
         {
             level_xp = level_xp - 20;
             var xp = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
@@ -35,16 +35,16 @@ public class game_controller : MonoBehaviour
             // Parented to the bus so the popup moves with it.
             xp.transform.parent = transform;
             audio.PlayOneShot(crash_sound, 1);
-            i = true;
+            crash_blocked = true;
         }
-        else if (i == false && other.gameObject.CompareTag("traffic"))
+        else if (crash_blocked == false && other.gameObject.CompareTag("traffic"))
         {
             level_xp = level_xp - 50;
             var xp1 = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
             xp1.SendMessage("msg", 50);
             xp1.transform.parent = transform;
             audio.PlayOneShot(crash_sound, 1);
-            i = true;
+            crash_blocked = true;
         }
         else if (other.gameObject.CompareTag("traffic") || other.gameObject.CompareTag("building"))
         {
@@ -58,7 +58,7 @@ public class game_controller : MonoBehaviour
             level_xp = level_xp - 1;
         }
         // Only the crash that sets the block starts make_false, so no older timer lifts a newer block.
-        if (i == true && !blocked)
+        if (crash_blocked == true && !was_blocked)
         {
             StartCoroutine(make_false());
         }
@@ -67,7 +67,7 @@ public class game_controller : MonoBehaviour
     public virtual IEnumerator make_false()
     {
         yield return new WaitForSeconds(1.5f);
-        i = false;
+        crash_blocked = false;
     }
 
     public virtual void Main() {}
