@@ -105,10 +105,9 @@ public virtual void  LateUpdate (){
 		transform.position -= currentRotation * Vector3.forward * distance;
 
 		// Set the height of the camera
-		 float tempHeight = currentHeight;
 		 // position is a struct copy, so the new y applies only once it is assigned back.
 		 var tempPosition = transform.position;
-		tempPosition.y = tempHeight;
+		tempPosition.y = currentHeight;
 		transform.position = tempPosition;
 
 		// Always look at the target

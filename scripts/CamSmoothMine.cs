@@ -18,9 +18,8 @@ public virtual void  Start (){
 		
 		// Start throws unless an object tagged Player carries CarControl with at least two
 		// door_trans entries.
-		GameObject GameObject_Instance =(GameObject)GameObject.FindGameObjectWithTag("Player"); //to acess instance of Script CarControl
-
-		CarControl scriptinstance = (CarControl)GameObject_Instance.GetComponent("CarControl");
+		//to access instance of Script CarControl
+		CarControl scriptinstance = (CarControl)GameObject.FindGameObjectWithTag("Player").GetComponent("CarControl");
 			target=scriptinstance.door_trans[1];
 		// A bus_no outside 0 to 2 keeps the Inspector values.
 		if(main_menu.bus_no == 0)
@@ -90,10 +89,9 @@ public virtual void  LateUpdate (){
 		transform.position -= currentRotation * Vector3.forward * distance;
 
 		// Set the height of the camera
-		 float tempHeight = currentHeight;
 		 // position is a struct copy, so y applies only once it is assigned back.
 		 var tempPosition = transform.position;
-		tempPosition.y = tempHeight;
+		tempPosition.y = currentHeight;
 		transform.position = tempPosition;
 
 		// Always look at the target

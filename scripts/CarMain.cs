@@ -17,8 +17,7 @@ public class CarMain : MonoBehaviour
 
     public virtual void Start()
     {
-        var go = GameObject.FindGameObjectWithTag("Player");
-        player = go.rigidbody;
+        player = GameObject.FindGameObjectWithTag("Player").rigidbody;
     }
 
     public virtual void Update()

@@ -62,7 +62,7 @@ public class TrafficCarAi : MonoBehaviour
         EngineRPM = Mathf.Abs(BackLeftWheel.rpm + BackRightWheel.rpm) / 2 * GearRatio[CurrentGear] * DifferentialRatio;
         ShiftGears();
         // Pitch is RPM over maximum, capped at 1.5.
-        audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 0;
+        audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM);
         if (audio.pitch > 1.5f)
         {
             audio.pitch = 1.5f;
@@ -123,12 +123,11 @@ public class TrafficCarAi : MonoBehaviour
         Transform[] allWaypointTransforms = waypointContainer.GetComponentsInChildren<Transform>();
         var i = 0;
         waypoints = new Transform[allWaypointTransforms.Length - 1];
-        Transform[] tempArray = allWaypointTransforms;
-        for (var j = 0; j < tempArray.Length; j++)
+        for (var j = 0; j < allWaypointTransforms.Length; j++)
         {
-            if (tempArray[j] != waypointContainer.transform)
+            if (allWaypointTransforms[j] != waypointContainer.transform)
             {
-                waypoints[i] = tempArray[j];
+                waypoints[i] = allWaypointTransforms[j];
                 i++;
             }
         }

@@ -14,11 +14,9 @@ public class back_collider : MonoBehaviour
 
     public virtual void Start()
     {
-        var go = GameObject.FindGameObjectWithTag("Player");
-        car = (CarControl)go.GetComponent("CarControl");
+        car = (CarControl)GameObject.FindGameObjectWithTag("Player").GetComponent("CarControl");
         contrl = (busstop_controller)parent.GetComponent("busstop_controller");
-        var go1 = GameObject.FindGameObjectWithTag("main");
-        obj_script1 = (CarMain)go1.GetComponent("CarMain");
+        obj_script1 = (CarMain)GameObject.FindGameObjectWithTag("main").GetComponent("CarMain");
     }
 
     public virtual void Update() {}

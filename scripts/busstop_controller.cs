@@ -52,8 +52,7 @@ public class busstop_controller : MonoBehaviour
         {
             enable_passenger.SetActive(false);
         }
-        var go = GameObject.FindGameObjectWithTag("main");
-        main_obj = (CarMain)go.GetComponent("CarMain");
+        main_obj = (CarMain)GameObject.FindGameObjectWithTag("main").GetComponent("CarMain");
     }
 
     public virtual void Update()

@@ -23,8 +23,7 @@ public class controller : MonoBehaviour
         inp_no = 0;
         bus_arrive = false;
         pass_sit = 0;
-        var go = GameObject.FindGameObjectWithTag("Player");
-        car = (CarControl)go.GetComponent("CarControl");
+        car = (CarControl)GameObject.FindGameObjectWithTag("Player").GetComponent("CarControl");
         // Random.Range(0, 2) picks door 0 or 1.
         test_trans = car.door_trans[UnityEngine.Random.Range(0, 2)];
     }

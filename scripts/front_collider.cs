@@ -12,11 +12,9 @@ public class front_collider : MonoBehaviour
 
     public virtual void Start()
     {
-        var go = GameObject.FindGameObjectWithTag("Player");
-        car = (CarControl)go.GetComponent("CarControl");
+        car = (CarControl)GameObject.FindGameObjectWithTag("Player").GetComponent("CarControl");
         contrl = (busstop_controller)parent.GetComponent("busstop_controller");
-        var go1 = GameObject.FindGameObjectWithTag("main");
-        obj_script = (CarMain)go1.GetComponent("CarMain");
+        obj_script = (CarMain)GameObject.FindGameObjectWithTag("main").GetComponent("CarMain");
     }
 
     public virtual void Update() {}

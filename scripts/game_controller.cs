@@ -13,8 +13,7 @@ public class game_controller : MonoBehaviour
 
     public virtual void Start()
     {
-        var go = GameObject.FindGameObjectWithTag("main");
-        var obj_script = (CarMain)go.GetComponent("CarMain");
+        var obj_script = (CarMain)GameObject.FindGameObjectWithTag("main").GetComponent("CarMain");
         level_xp = obj_script.this_level_xp;
     }
 

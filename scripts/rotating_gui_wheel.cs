@@ -46,8 +46,7 @@ public class rotating_gui_wheel : MonoBehaviour
         {
             // If the tracked finger is absent this frame, the pointer stays at the origin.
             var newPointerPosition = default(Vector2);
-            Touch[] touches = Input.touches;
-            foreach (Touch touch in touches)
+            foreach (Touch touch in Input.touches)
             {
                 if (touch.fingerId == touchId)
                 {
@@ -90,17 +89,16 @@ public class rotating_gui_wheel : MonoBehaviour
         }
         else
         {
-            Touch[] touches1 = Input.touches;
-            foreach (Touch touch1 in touches1)
+            foreach (Touch touch in Input.touches)
             {
-                if (touch1.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
                     // Touch y is flipped to GUI space before testing the rect.
-                    if (wheelPosition.Contains(new Vector2(touch1.position.x, Screen.height - touch1.position.y)))
+                    if (wheelPosition.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
                     {
                         wheelBeingHeld = true;
-                        wheelTempAngle = Vector2.Angle(Vector2.up, touch1.position - wheelCenter);
-                        touchId = touch1.fingerId;
+                        wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
+                        touchId = touch.fingerId;
                     }
                 }
             }
@@ -108,8 +106,7 @@ public class rotating_gui_wheel : MonoBehaviour
             // 200, 500 reaches 0 in three frames.
             if (Mathf.Approximately(0, wheelAngle) == false)
             {
-                var i = wheelFreeSpeed;
-                if (Mathf.Abs(i) > Mathf.Abs(wheelAngle))
+                if (Mathf.Abs(wheelFreeSpeed) > Mathf.Abs(wheelAngle))
                 {
                     wheelAngle = 0;
                 }
@@ -117,11 +114,11 @@ public class rotating_gui_wheel : MonoBehaviour
                 {
                     if (wheelAngle > 0)
                     {
-                        wheelAngle = wheelAngle - i;
+                        wheelAngle = wheelAngle - wheelFreeSpeed;
                     }
                     else
                     {
-                        wheelAngle = wheelAngle + i;
+                        wheelAngle = wheelAngle + wheelFreeSpeed;
                     }
                 }
             }
