@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using StartApp;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class StartAppAds : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Computer-driven car that loops through waypoints with a simple automatic gearbox.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class test_isrender : MonoBehaviour
@@ -25,7 +24,7 @@ public class test_isrender : MonoBehaviour
         {
             seen = false;
         }
-        Debug.Log(RuntimeServices.op_Addition("seen or not ", seen));
+        Debug.Log("seen or not " + seen);
     }
 
     public virtual void Main() {}

@@ -1,5 +1,4 @@
-// Stand-in for the namespaces UnityScript.Lang (the engine's UnityScript runtime) and StartApp (the
-// StartApp ad SDK). The scripts import them and use nothing of them; a namespace with no types
-// satisfies a using only inside the same compilation, so the scripts' library compiles this file.
-namespace UnityScript.Lang { }
+// Stand-in for the namespace StartApp (the StartApp ad SDK). The scripts import it and use nothing of
+// it; a namespace with no types satisfies a using only inside the same compilation, so the scripts'
+// library compiles this file.
 namespace StartApp { }
