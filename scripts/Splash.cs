@@ -20,8 +20,8 @@ public class Splash : MonoBehaviour
 
     public virtual void Start()
     {
-        // A sleep timeout of -1 keeps the screen on while the menu loads.
-        Screen.sleepTimeout = -1;
+        // NeverSleep keeps the screen on while the menu loads.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Loading is started before the movie call so it is already under way when the movie
         // plays.
         StartCoroutine(call());

@@ -464,7 +464,7 @@ public class main_menu : MonoBehaviour
 			
 			if(!bus_selection&&!route_selection&&!info_screen)
 			{
-				GUI.DrawTexture(new Rect(0, 0, 1280, 800),bg);
+				GUI.DrawTexture(new Rect(0, 0, native_width, native_height),bg);
 				
 				GUI.DrawTexture(titalR,titalTexture);
 				
@@ -527,7 +527,7 @@ public class main_menu : MonoBehaviour
 			if(info_screen)
 			{
 			
-				 GUI.DrawTexture(new Rect(0, 0, 1280, 800),info_tex);
+				 GUI.DrawTexture(new Rect(0, 0, native_width, native_height),info_tex);
 				 
 			}
 			
@@ -621,8 +621,8 @@ public class main_menu : MonoBehaviour
 					if(check==true)
 					{
 					check=false;
-					// This is the same unlock rule as the button at 554 and must stay in step with
-					// it. Bus 0 is always open, bus 1 needs bus2_allow and bus 2 needs bus3_allow.
+					// This is the same unlock rule as the nextBtn button above and must stay in step
+					// with it. Bus 0 is always open, bus 1 needs bus2_allow and bus 2 needs bus3_allow.
 					if(bus_no==0||(bus_no==1&&bus2_allow==true)||(bus_no==2&&bus3_allow==true))
 					{
 						bus_selection=false;
@@ -638,7 +638,7 @@ public class main_menu : MonoBehaviour
 			if(route_selection)
 			{		
 					// BACKGROUND
-					GUI.DrawTexture(new Rect(0, 0, 1280, 800),bus_bg);
+					GUI.DrawTexture(new Rect(0, 0, native_width, native_height),bus_bg);
 					
 					
 					if(GUI.Button(homeR, "", home))
@@ -1070,7 +1070,7 @@ public class main_menu : MonoBehaviour
 					// The full-screen cover is drawn after EndScrollView so it lies over the route
 					// list in design coordinates and is not clipped by the scroll view.
 					if(loading)
-						GUI.DrawTexture(new Rect(0,0,1280,800),loading_tex);
+						GUI.DrawTexture(new Rect(0,0,native_width,native_height),loading_tex);
 				}
 		}
 	}
