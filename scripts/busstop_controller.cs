@@ -30,8 +30,8 @@ public class busstop_controller : MonoBehaviour
     private bool flag_sit_pass = false;
     private GameObject player_obj;
     private CameraControl cam;
-    private CamSmoothFollow cam1;
-    private CamSmoothMine cam2;
+    private CamSmoothFollow follow_cam;
+    private CamSmoothMine stop_cam;
     [NonSerialized]
     public static bool horn = false;
     private GameObject enable_passenger;
@@ -42,8 +42,8 @@ public class busstop_controller : MonoBehaviour
         player_obj = GameObject.FindGameObjectWithTag("Player");
         car = (CarControl)player_obj.GetComponent("CarControl");
         cam = (CameraControl)Camera.main.GetComponent("CameraControl");
-        cam1 = (CamSmoothFollow)Camera.main.GetComponent("CamSmoothFollow");
-        cam2 = (CamSmoothMine)Camera.main.GetComponent("CamSmoothMine");
+        follow_cam = (CamSmoothFollow)Camera.main.GetComponent("CamSmoothFollow");
+        stop_cam = (CamSmoothMine)Camera.main.GetComponent("CamSmoothMine");
         flag_sit_pass = false;
         horn = false;
         down_create_trans = car.door_trans[1];
@@ -68,8 +68,8 @@ public class busstop_controller : MonoBehaviour
             car.enabled = false;
             next.SetActive(false);
             prev.SetActive(false);
-            cam2.enabled = true;
-            cam1.enabled = false;
+            stop_cam.enabled = true;
+            follow_cam.enabled = false;
             // Boarding: resets the shared seat count and lets waiting passengers whose station_no
             // equals bs_no walk once the horn sounds.
             if (up == true)
@@ -127,8 +127,8 @@ public class busstop_controller : MonoBehaviour
         }
         // Clearing horn makes play_animation close the doors.
         horn = false;
-        cam2.enabled = false;
-        cam1.enabled = true;
+        stop_cam.enabled = false;
+        follow_cam.enabled = true;
     }
 
     /// <summary>
@@ -149,8 +149,8 @@ public class busstop_controller : MonoBehaviour
         {
             next_stop.SetActive(true);
         }
-        cam2.enabled = false;
-        cam1.enabled = true;
+        stop_cam.enabled = false;
+        follow_cam.enabled = true;
     }
 
     /// <summary>

@@ -39,9 +39,9 @@ public class game_controller : MonoBehaviour
         else if (crash_blocked == false && other.gameObject.CompareTag("traffic"))
         {
             level_xp = level_xp - 50;
-            var xp1 = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
-            xp1.SendMessage("msg", 50);
-            xp1.transform.parent = transform;
+            var xp = (GameObject)Instantiate(xp_crash_obj, crash_pos.position, crash_pos.rotation);
+            xp.SendMessage("msg", 50);
+            xp.transform.parent = transform;
             audio.PlayOneShot(crash_sound, 1);
             crash_blocked = true;
         }
