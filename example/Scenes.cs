@@ -106,8 +106,8 @@ public static class Scenes
         bus.AddComponent<AudioSource>();
         var popup = Obj("xp_popup");
         popup.SetActive(false);
-        var no = popup.AddComponent<XpPopup>();
-        no.speed = 2; no.destroyTime = 1.5f; no.mesh = popup.AddComponent<TextMesh>();
+        var xpPopup = popup.AddComponent<XpPopup>();
+        xpPopup.speed = 2; xpPopup.destroyTime = 1.5f; xpPopup.mesh = popup.AddComponent<TextMesh>();
         var game = bus.AddComponent<game_controller>();
         game.crash_sound = Clip("crash_sound");
         game.xp_crash_obj = popup;
