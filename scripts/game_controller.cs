@@ -21,11 +21,11 @@ public class game_controller : MonoBehaviour
 
     /// <summary>
     /// A building costs 20 and traffic 50, and crash_blocked blocks these for 1.5 s; a blocked one
-    /// only plays the crash sound. Any other non-Player trigger costs 1 each time, even while blocked.
+    /// only plays the crash sound. Only the crash that sets the block starts make_false, so no older
+    /// timer lifts a newer block. Any other non-Player trigger costs 1 each time, even while blocked.
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        var was_blocked = crash_blocked;
         if (crash_blocked == false && other.gameObject.CompareTag("building"))
         {
             level_xp = level_xp - 20;
@@ -35,6 +35,7 @@ public class game_controller : MonoBehaviour
             xp.transform.parent = transform;
             audio.PlayOneShot(crash_sound, 1);
             crash_blocked = true;
+            StartCoroutine(make_false());
         }
         else if (crash_blocked == false && other.gameObject.CompareTag("traffic"))
         {
@@ -44,6 +45,7 @@ public class game_controller : MonoBehaviour
             xp.transform.parent = transform;
             audio.PlayOneShot(crash_sound, 1);
             crash_blocked = true;
+            StartCoroutine(make_false());
         }
         else if (other.gameObject.CompareTag("traffic") || other.gameObject.CompareTag("building"))
         {
@@ -55,11 +57,6 @@ public class game_controller : MonoBehaviour
         else if (!other.gameObject.CompareTag("Player"))
         {
             level_xp = level_xp - 1;
-        }
-        // Only the crash that sets the block starts make_false, so no older timer lifts a newer block.
-        if (crash_blocked == true && !was_blocked)
-        {
-            StartCoroutine(make_false());
         }
     }
 
